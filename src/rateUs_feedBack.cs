@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Net;
+using System.Net.Mail;
+public class rateUs_feedBack : MonoBehaviour {
+	public GameObject rate_us_prompt_new;
+	public InputField feedback;
+	public static string FeedBack=string.Empty;
+	void OnEnable()
+	{
+
+		FeedBack=string.Empty;
+
+	}
+	void Start () {
+	
+	}
+	public void SendEmail(){
+		FeedBack=feedback.text;
+		// Text equal to this placeholder counts as empty, so it must match the field's placeholder
+		// string exactly.
+		if(FeedBack.Length>0 && FeedBack!="Press here to Write"){
+		 
+		MailMessage mail = new MailMessage();
+		mail.From = new MailAddress("support@studio.example");
+		mail.To.Add("support@studio.example");
+		mail.Subject = "Trafficspeedster/Android";
+		mail.Body = FeedBack;
+		SmtpClient smtpServer = new SmtpClient("smtpout.secureserver.net");
+		smtpServer.Port = 3535;
+		smtpServer.Credentials = new NetworkCredential("support@studio.example","<SMTP_PASSWORD>") as ICredentialsByHost;
+		smtpServer.EnableSsl = true;
+		// Milliseconds: 1000000 ms is about 16.7 minutes that Send may wait.
+		smtpServer.Timeout = 1000000;
+		smtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+		try{
+			smtpServer.Send(mail);
+			Debug.Log("success");
+		}catch(System.Exception e){
+			Debug.Log("Error"+e);
+		}
+		// Both panels close whether sending succeeded or threw.
+		gameObject.SetActive(false);
+		rate_us_prompt_new.SetActive(false);
+		}
+		else{
+			GameObject.Find("feedBackText").gameObject.SetActive(false);
+			GameObject.Find("feedBackText").gameObject.SetActive(true);
+		}
+	}
+}

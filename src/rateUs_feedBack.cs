@@ -5,6 +5,7 @@ using System.Net.Mail;
 public class rateUs_feedBack : MonoBehaviour {
 	public GameObject rate_us_prompt_new;
 	public InputField feedback;
+	public string smtp_host = "smtpout.secureserver.net";
 	public static string FeedBack=string.Empty;
 	void OnEnable()
 	{
@@ -26,7 +27,7 @@ public class rateUs_feedBack : MonoBehaviour {
 		mail.To.Add("support@studio.example");
 		mail.Subject = "Trafficspeedster/Android";
 		mail.Body = FeedBack;
-		SmtpClient smtpServer = new SmtpClient("smtpout.secureserver.net");
+		SmtpClient smtpServer = new SmtpClient(smtp_host);
 		smtpServer.Port = 3535;
 		smtpServer.Credentials = new NetworkCredential("support@studio.example","<SMTP_PASSWORD>") as ICredentialsByHost;
 		smtpServer.EnableSsl = true;
@@ -44,8 +45,8 @@ public class rateUs_feedBack : MonoBehaviour {
 		rate_us_prompt_new.SetActive(false);
 		}
 		else{
-			GameObject.Find("feedBackText").gameObject.SetActive(false);
-			GameObject.Find("feedBackText").gameObject.SetActive(true);
+			transform.Find("Panel/rate_submit/feedBackText").gameObject.SetActive(false);
+			transform.Find("Panel/rate_submit/feedBackText").gameObject.SetActive(true);
 		}
 	}
 }

@@ -99,17 +99,18 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
+		const BindingFlags anyMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		bool started;
 		List<(IEnumerator routine, float at)> routines = new List<(IEnumerator, float)>();
 
 		internal void Send(string methodName, object value = null)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = GetType().GetMethod(methodName, anyMethod);
 			m?.Invoke(this, m.GetParameters().Length > 0 ? new[] { value } : null);
 		}
 		public void StartCoroutine(string methodName)
 		{
-			Step((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+			Step((IEnumerator)GetType().GetMethod(methodName, anyMethod).Invoke(this, null));
 		}
 		void Step(IEnumerator routine)
 		{

@@ -34,13 +34,16 @@ public class rateUs_feedBack : MonoBehaviour {
 		// Milliseconds: 1000000 ms is about 16.7 minutes that Send may wait.
 		smtpServer.Timeout = 1000000;
 		smtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-		try{
+		// The mail goes on its own thread, so a slow network doesn't hold the game.
+		new System.Threading.Thread(() => {
+		using(mail) using(smtpServer) try{
 			smtpServer.Send(mail);
 			Debug.Log("success");
 		}catch(System.Exception e){
 			Debug.Log("Error"+e);
 		}
-		// Both panels close whether sending succeeded or threw.
+		}).Start();
+		// Both panels close at once, whether sending will succeed or throw.
 		gameObject.SetActive(false);
 		rate_us_prompt_new.SetActive(false);
 		}

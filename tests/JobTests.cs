@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using com.games.apps.main;
@@ -21,7 +25,11 @@ public class JobTests
 		Console.SetOut(output);
 	}
 
-	string[] Printed(string start) => output.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(start)).ToArray();
+	// Mail is sent on its own thread, which prints into the same output under the writer's lock.
+	string[] Printed(string start)
+	{
+		lock (Console.Out) return output.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith(start)).ToArray();
+	}
 
 	class SignedIn : MainPanelActivity
 	{
@@ -159,9 +167,22 @@ public class JobTests
 		Assert.Empty(Printed("success"));
 		p.Do("type Great game");
 		p.Do("send");
-		Assert.Single(Printed("success"));
 		Assert.False(p.panel.activeSelf);
 		Assert.False(p.prompt.activeSelf);
+		Assert.True(SpinWait.SpinUntil(() => Printed("success").Length == 1, 10000));
+
+		// A server that never answers, as on a slow network, doesn't hold the game.
+		TcpListener silent = new TcpListener(IPAddress.Parse("127.0.0.2"), 3535);
+		silent.Start();
+		p = Program.Build();
+		p.feedBack.smtp_host = "127.0.0.2";
+		p.Do("rate");
+		p.Do("star 1");
+		p.Do("yes");
+		p.Do("type Great game");
+		Assert.True(Task.Run(() => p.Do("send")).Wait(5000));
+		Assert.False(p.panel.activeSelf);
+		silent.Stop();
 	}
 
 	[Fact]

@@ -29,7 +29,7 @@ public class rateUs_feedBack : MonoBehaviour {
 		mail.Body = FeedBack;
 		SmtpClient smtpServer = new SmtpClient(smtp_host);
 		smtpServer.Port = 3535;
-		smtpServer.Credentials = new NetworkCredential("support@studio.example","<SMTP_PASSWORD>") as ICredentialsByHost;
+		smtpServer.Credentials = new NetworkCredential("support@studio.example","<SMTP_PASSWORD>");
 		smtpServer.EnableSsl = true;
 		// Milliseconds: 1000000 ms is about 16.7 minutes that Send may wait.
 		smtpServer.Timeout = 1000000;

@@ -26,7 +26,6 @@ public class TouchRotateScript : MonoBehaviour {
     {
         float f_speedX = 0.1f;
         float rotX = Input.GetAxis("Mouse X") * f_speedX;
-        float rotY = Input.GetAxis("Mouse Y") * f_speedX;
         transform.RotateAround(Vector3.down, rotX);
     }
 }
